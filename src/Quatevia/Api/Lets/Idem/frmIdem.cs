@@ -174,14 +174,14 @@ namespace Quatevia.Api.Lets.Idem
 				FileResourceHelpers.ResourceFileHelper.CheckDirectoryWritable(this.txtRepSortie.Text);
 
 				this._oIdem = new IdemControlReports.IdemControlReport();
-				this._oIdem.SetFiness(this.txtFinessPMSI.Text);
+				this._oIdem.FinessNumber = this.txtFinessPMSI.Text;
 				// The separator comes from the item text, not the index: the text is split on the
 				// characters of ParamXXX.str8162, the second piece is taken, and two markers are
 				// removed. Renaming or reformatting the items in InitializeComponent changes what
-				// is passed to SetSeparator. With no item selected, SelectedIndex is -1 and the
+				// is given to Separator. With no item selected, SelectedIndex is -1 and the
 				// lookup throws, which the catch below reports.
-				this._oIdem.SetSeparator(this.cboSeparateur.Items[this.cboSeparateur.SelectedIndex].ToString().Split(ParamXXX.str8162.ToCharArray())[1].Replace(ParamXXX.str8168, "").Replace(ParamXXX.str284, ""));
-				this._oIdem.SetInputFile(this.txtFicSource.Text);
+				this._oIdem.Separator = this.cboSeparateur.Items[this.cboSeparateur.SelectedIndex].ToString().Split(ParamXXX.str8162.ToCharArray())[1].Replace(ParamXXX.str8168, "").Replace(ParamXXX.str284, "");
+				this._oIdem.FilePath = this.txtFicSource.Text;
 				this._oIdem.ValidateRecords();
 				// ValidateRecords must run before WriteOutputFiles and before the summary and
 				// control records are read below, since those read its results.
@@ -192,17 +192,17 @@ namespace Quatevia.Api.Lets.Idem
 				// This name is replaced by a fixed text on a clean run. The computed file name
 				// only reaches the on-screen header and the error message when anomalies were
 				// found.
-				var sNomRapport = this.txtRepSortie.Text + ParamXXX.str2536 + this._oIdem.FinessKey() + ParamXXX.str8174;
+				var sNomRapport = this.txtRepSortie.Text + ParamXXX.str2536 + this._oIdem.FinessKey + ParamXXX.str8174;
 
 				// The run counts as clean only when no control record has Transmis set. An empty
 				// ControlRecords result also counts as clean.
-				this._bRapportOk = !this._oIdem.ControlRecords().Any(oInfo => oInfo.Transmis);
+				this._bRapportOk = !this._oIdem.ControlRecords.Any(oInfo => oInfo.Transmis);
 				if (this._bRapportOk)
 				{
 					// LineNumber equal to BlankLines means every line was blank, and 0 == 0 covers
 					// an empty file. This test is repeated below to choose the message, so both
 					// places must change together.
-					if (this._oIdem.LineNumber() == this._oIdem.BlankLines())
+					if (this._oIdem.LineNumber == this._oIdem.BlankLines)
 					{
 						sNomRapport = ParamXXX.str8232;
 					}
@@ -216,7 +216,7 @@ namespace Quatevia.Api.Lets.Idem
 				List<string> oL = new List<string>();
 				oL.Add(string.Format(ParamXXX.str8568, oDate.ToShortDateString(), oDate.ToLongTimeString()));
 				oL.Add(string.Format(ParamXXX.str8642, this.txtFicSource.Text));
-				oL.Add(string.Format(ParamXXX.str8730, this._oIdem.FinessNumber()));
+				oL.Add(string.Format(ParamXXX.str8730, this._oIdem.FinessNumber));
 				oL.Add(string.Format(ParamXXX.str8762, this.txtRepSortie.Text));
 				oL.Add(string.Format(ParamXXX.str8812, sNomRapport));
 				// The header lines come first and the functional messages are appended after them.
@@ -238,7 +238,7 @@ namespace Quatevia.Api.Lets.Idem
 
 				if (this._bRapportOk)
 				{
-					if (this._oIdem.LineNumber() == this._oIdem.BlankLines())
+					if (this._oIdem.LineNumber == this._oIdem.BlankLines)
 					{
 						MessageBox.Show(ParamXXX.str8892 + Environment.NewLine + ParamXXX.str8934
 						, ParamXXX.str7976, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -266,7 +266,7 @@ namespace Quatevia.Api.Lets.Idem
 			}
 			catch (Exception exc)
 			{
-				MessageBox.Show(ParamXXX.str9714 + Environment.NewLine + Utilities.ExceptionFormatter.GetFullMessage(exc)
+				MessageBox.Show(ParamXXX.str9714 + Environment.NewLine + Moteur.CreerMessageCumule(exc)
 				, ParamXXX.str9756, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			finally
@@ -325,7 +325,7 @@ namespace Quatevia.Api.Lets.Idem
 			// The in-memory result is reused only if it was produced for the FINESS now typed.
 			// Otherwise the summary is reloaded from the output folder, and a null return means
 			// nothing usable was found there.
-			if (this._oIdem != null && this._oIdem.FinessNumber() == this.txtFinessPMSI.Text)
+			if (this._oIdem != null && this._oIdem.FinessNumber == this.txtFinessPMSI.Text)
 			{
 				fde.FichierSource = this._oIdem.EnumerateSummaryLines();
 			}
@@ -421,9 +421,9 @@ namespace Quatevia.Api.Lets.Idem
 				// A separate local instance is used so that viewing the input never replaces
 				// _oIdem, the result the detail menus rely on.
 				IdemControlReports.IdemControlReport oIdem = new IdemControlReports.IdemControlReport();
-				oIdem.SetFiness(this.txtFinessPMSI.Text);
-				oIdem.SetSeparator(this.cboSeparateur.Items[this.cboSeparateur.SelectedIndex].ToString().Split(ParamXXX.str8162.ToCharArray())[1].Replace(ParamXXX.str8168, "").Replace(ParamXXX.str284, ""));
-				oIdem.SetInputFile(this.txtFicSource.Text);
+				oIdem.FinessNumber = this.txtFinessPMSI.Text;
+				oIdem.Separator = this.cboSeparateur.Items[this.cboSeparateur.SelectedIndex].ToString().Split(ParamXXX.str8162.ToCharArray())[1].Replace(ParamXXX.str8168, "").Replace(ParamXXX.str284, "");
+				oIdem.FilePath = this.txtFicSource.Text;
 				// Only reads the file. No validation or output is done here, so the window lists
 				// the records as parsed with the current separator.
 				oIdem.ReadInputFile();

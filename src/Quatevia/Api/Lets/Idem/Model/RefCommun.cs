@@ -87,4 +87,85 @@ namespace Quatevia.Api.Lets.Idem.Model
         #endregion
     }
 
+    /// <summary>
+    /// Entity of reference - FinessPmsi : un site géographique d'un établissement PMSI
+    /// </summary>
+    public class RefFinessPmsi
+    {
+        #region public methods
+        /// <summary>
+        /// Retourne une reffinesspmsi identifiée par les arguments spécifiés en paramètres
+        /// </summary>
+        /// <returns></returns>
+        public static RefFinessPmsi CreerRefFinessPmsi(string finesspmsi, string raisonsociale, string finessgeo, string ipe)
+        {
+            return new RefFinessPmsi { FinessPmsi = finesspmsi, RaisonSociale = raisonsociale, FinessGeo = finessgeo, Ipe = ipe };
+        }
+        #endregion
+        #region protected methods
+        protected RefFinessPmsi() { }
+        #endregion
+        #region public attributes
+        public string FinessPmsi { get; set; }
+        public string RaisonSociale { get; set; }
+        public string FinessGeo { get; set; }
+        /// <summary>
+        /// Code IPE qui nomme les fichiers produits pour l'établissement.
+        /// </summary>
+        public string Ipe { get; set; }
+        #endregion
+    }
+
+    /// <summary>
+    /// Entity of reference - MedLib
+    /// </summary>
+    public class RefMedLib
+    {
+        #region public methods
+        /// <summary>
+        /// Retourne une refmedlib identifiée par les arguments spécifiés en paramètres
+        /// </summary>
+        /// <returns></returns>
+        public static RefMedLib CreerRefMedLib(string codemed7, string codemed13, string libelle, bool estretrocedable)
+        {
+            return new RefMedLib { CodeMed7 = codemed7, CodeMed13 = codemed13, Libelle = libelle, EstRetrocedable = estretrocedable };
+        }
+        #endregion
+        #region protected methods
+        protected RefMedLib() { }
+        #endregion
+        #region public attributes
+        public string CodeMed7 { get; set; }
+        public string CodeMed13 { get; set; }
+        public string Libelle { get; set; }
+        public bool EstRetrocedable { get; set; }
+        #endregion
+    }
+
+    /// <summary>
+    /// Entity of reference - MedPrix
+    /// </summary>
+    public class RefMedPrix
+    {
+        #region public methods
+        /// <summary>
+        /// Retourne une refmedprix identifiée par les arguments spécifiés en paramètres
+        /// </summary>
+        /// <returns></returns>
+        public static RefMedPrix CreerRefUcdLib(string codemed7, double prix5, double prix95, double prix50)
+        {
+            return new RefMedPrix { CodeMed7 = codemed7, Prix5 = prix5, Prix95 = prix95, Prix50 = prix50 };
+        }
+        #endregion
+        #region protected methods
+        protected RefMedPrix() { }
+        #endregion
+        #region public attributes
+        public string CodeMed7 { get; set; }
+        public double Prix5 { get; set; }
+        public double Prix95 { get; set; }
+        public double Prix50 { get; set; }
+        #endregion
+    }
+
 }
