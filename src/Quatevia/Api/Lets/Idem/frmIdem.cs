@@ -66,6 +66,7 @@ namespace Quatevia.Api.Lets.Idem
 		private void frmIdem_Load(object sender, EventArgs e)
 		{
 			lblActivite.Text = String.Empty;
+			this.ChargerRapportExistant();
 		}
 
 		/// <summary>

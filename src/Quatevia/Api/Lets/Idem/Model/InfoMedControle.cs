@@ -139,7 +139,7 @@ namespace Quatevia.Api.Lets.Idem.Model
 
             if (finessRegistry == null)
             {
-                finessRegistry = new EncodingHost.PmsiFinessRegistry("");
+                finessRegistry = new EncodingHost.PmsiFinessRegistry("Idem.Library.RefFinessTec.ressources.REF_FINESS_PMSI_V1.TXT");
             }
 
             // The tables are built only while still null. Whichever branch runs first fixes them,
@@ -148,22 +148,22 @@ namespace Quatevia.Api.Lets.Idem.Model
             {
                 if (medLibrary == null)
                 {
-                    medLibrary = new MedicationLibrary.MedLibraryTable("");
+                    medLibrary = new MedicationLibrary.MedLibraryTable("Idem.Library.RefMedTec.ressources.REF_UCD_LIB_V1.TXT");
                 }
                 if (medPrices == null)
                 {
-                    medPrices = new MedPriceReference.MedPriceTable("");
+                    medPrices = new MedPriceReference.MedPriceTable("Idem.Library.RefMedTec.ressources.REF_UCD_PRIX_V1.TXT");
                 }
             }
             else
             {
                 if (medLibrary == null)
                 {
-                    medLibrary = new MedicationLibrary.MedLibraryTable("");
+                    medLibrary = new MedicationLibrary.MedLibraryTable("Idem.Library.RefMedTec.ressources.REF_CIP_LIB_V1.TXT");
                 }
                 if (medPrices == null)
                 {
-                    medPrices = new MedPriceReference.MedPriceTable("");
+                    medPrices = new MedPriceReference.MedPriceTable("Idem.Library.RefMedTec.ressources.REF_CIP_PRIX_V1.TXT");
                 }
             }
         }
