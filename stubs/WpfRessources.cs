@@ -10,7 +10,7 @@ namespace System.Windows
     {
         public static Resources.StreamResourceInfo GetResourceStream(Uri uriResource)
         {
-            string nom = uriResource.OriginalString.TrimStart('/').Replace('/', '.');
+            string nom = uriResource.OriginalString.Replace('/', '.');
             Stream flux = typeof(Application).Assembly.GetManifestResourceStream(nom);
             return (flux == null) ? null : new Resources.StreamResourceInfo(flux);
         }

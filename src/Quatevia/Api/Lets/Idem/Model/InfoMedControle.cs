@@ -139,7 +139,7 @@ namespace Quatevia.Api.Lets.Idem.Model
 
             if (finessRegistry == null)
             {
-                finessRegistry = new EncodingHost.PmsiFinessRegistry("Idem.Library.RefFinessTec.ressources.REF_FINESS_PMSI_V1.TXT");
+                finessRegistry = EncodingHost.PmsiFinessRegistry.GetInstance();
             }
 
             // The tables are built only while still null. Whichever branch runs first fixes them,
