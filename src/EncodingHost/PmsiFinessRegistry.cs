@@ -53,8 +53,10 @@ namespace EncodingHost
 					string t;
 					while ((t = lecteur.ReadLine()) != null)
 					{
-						// Needs at least four fields per line; a short line throws and the
-						// registry is never built.
+						// Blank lines are skipped; any other line needs at least four fields, or it
+						// throws and the registry is never built.
+						if (t.Trim().Length == 0)
+							continue;
 						string[] champs = t.Split("|".ToCharArray());
 						// FINESS_TEC|RAISON_SOCIALE|FINESS_GEO|ACTIF
 						associations.Add(RefFinessPmsi.CreerRefFinessPmsi(champs[0].Trim(), champs[1].Trim(), champs[2].Trim(), champs[3].Trim()));
@@ -102,7 +104,7 @@ namespace EncodingHost
 		public string GetIpe(string finessPmsi)
 		{
 			if (finessPmsiList != null)
-				return finessPmsiList.First(f => f.FinessPmsi == finessPmsi).Ipe;
+				return finessPmsiList.Where(f => f.FinessPmsi == finessPmsi).Select(f => f.Ipe).FirstOrDefault();
 
 			return null;
 		}

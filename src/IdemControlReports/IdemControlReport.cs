@@ -333,10 +333,11 @@ namespace IdemControlReports
 
         public void ReadInputFile()
         {
-            // Counters are reset on each read, but records and malformedLineDetails are not
-            // cleared. Calling this twice appends the same lines again, which also creates
-            // duplicate-code errors.
+            // Counters, records and malformedLineDetails are reset on each read, so reading again
+            // reports the file once.
             LineNumber = BlankLines = MalformedLines = 0;
+            records.Clear();
+            malformedLineDetails.Clear();
             using (StreamReader reader = new System.IO.StreamReader(FilePath, System.Text.Encoding.Default))
             {
                 string line = string.Empty;

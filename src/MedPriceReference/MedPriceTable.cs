@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -37,11 +38,14 @@ namespace MedPriceReference
 					string t;
 					while ((t = u.ReadLine()) != null)
 					{
-						// Each line needs at least four pipe-separated fields, otherwise indexing
-						// throws and construction fails; prices parse with the current culture.
+						// Blank lines are skipped; any other line needs at least four pipe-separated
+						// fields, otherwise indexing throws and construction fails. Prices are read
+						// with a period as decimal mark, whatever the current culture.
+						if (t.Trim().Length == 0)
+							continue;
 						string[] champs = t.Split("|".ToCharArray());
 						// CodeMed7|Prix5|Prix95|Prix50
-						medicaments.Add(RefMedPrix.CreerRefUcdLib(champs[0].Trim(), Double.Parse(champs[1].Trim()), Double.Parse(champs[2].Trim()), Double.Parse(champs[3].Trim())));
+						medicaments.Add(RefMedPrix.CreerRefUcdLib(champs[0].Trim(), Double.Parse(champs[1].Trim(), CultureInfo.InvariantCulture), Double.Parse(champs[2].Trim(), CultureInfo.InvariantCulture), Double.Parse(champs[3].Trim(), CultureInfo.InvariantCulture)));
 					}
 				}
 

@@ -37,6 +37,8 @@ namespace MedicationLibrary
 					string t;
 					while ((t = lecteur.ReadLine()) != null)
 					{
+						if (t.Trim().Length == 0)
+							continue;
 						// CodeMed7|CodeMed13|ConditionPrescription|EstRetrocedable
 						var champs = t.Split("|".ToCharArray());
 						// Only the exact text "1" marks an entry as rétrocédable; any other value,

@@ -98,6 +98,8 @@ namespace Idem.Tests
         {
             IdemControlReport rapport = Lire(Ligne1, "", "750000029;9000002;ANTIVIRAL;abc;200;1;0;1", "750000029;9000004;TROP;COURT");
             rapport.ReadInputFile();
+            // Une seconde lecture, comme un nouveau contrôle, ne cumule pas les lignes.
+            rapport.ReadInputFile();
 
             Assert.Equal(4, rapport.LineNumber);
             Assert.Equal(1, rapport.BlankLines);

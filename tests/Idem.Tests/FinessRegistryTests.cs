@@ -18,6 +18,7 @@ namespace Idem.Tests
 
             Assert.False(registre.HasFiness("999999999"));
             Assert.Equal("", registre.BuildFinessReport("999999999"));
+            Assert.Null(registre.GetIpe("999999999"));
         }
     }
 }

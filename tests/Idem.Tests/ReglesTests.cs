@@ -1,5 +1,7 @@
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using MedPriceReference;
 using Quatevia.Api.Lets.Idem.Model;
 using Quatevia.Api.Lets.Idem.Properties;
 using Xunit;
@@ -9,7 +11,7 @@ namespace Idem.Tests
 {
     /// <summary>
     /// Les règles d'InfoMedControle, par champ. Table UCD : 9000001 non rétrocédable (prix 2 à 10),
-    /// 9000002 rétrocédable (100 à 500), 9000003 sans ligne de prix.
+    /// 9000002 rétrocédable (100 à 500), 9000003 sans ligne de prix, 9000004 non rétrocédable (5.5 à 20).
     /// </summary>
     public class ReglesTests
     {
@@ -40,6 +42,23 @@ namespace Idem.Tests
             Assert.Equal(Attendu(R.ResourceString09()), Codes("9000001", null, 5, 1));
             Assert.Equal(Attendu(R.ResourceString14()), Codes("9000001", 10, 5, 1));
             Assert.Empty(Codes("9000003", 1000, 1000, 1));
+        }
+
+        [Fact]
+        public void TablePrixAPointDecimalEtLigneVideSousCultureFrancaise()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+                MedPriceTable table = new MedPriceTable("Idem.Library.RefMedTec.ressources.REF_UCD_PRIX_V1.TXT");
+                Assert.True(table.IsPriceInRange("9000004", 5.6));
+                Assert.False(table.IsPriceInRange("9000004", 5.4));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

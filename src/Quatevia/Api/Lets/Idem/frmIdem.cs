@@ -134,8 +134,9 @@ namespace Quatevia.Api.Lets.Idem
 
 				this.richTextBox1.Clear();
 				// Reset before the checks so a failed or early-returned run never leaves the
-				// detail menu open on a previous run's errors.
+				// detail menu open on a previous run's errors, nor counts as a clean run.
 				this._bAfficherMsg = false;
+				this._bRapportOk = false;
 
 				#region Message Assimilation
 
@@ -298,9 +299,10 @@ namespace Quatevia.Api.Lets.Idem
 			frmDetailErreurs fde = new frmDetailErreurs();
 			fde.Text = "Details erreurs";
 			fde.RepertoireTravail = "";
-			fde.FicMed = this.txtFicSource.Text;
+			fde.FicMed = this._oIdem.FilePath;
 			fde.FichierSource = this._oIdem.EnumerateErrorLines();
 			fde.ShowDialog();
+			fde.Dispose();
 		}
 
 		private void openTDBDetailErreursFormToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -350,6 +352,7 @@ namespace Quatevia.Api.Lets.Idem
 			}
 			
 			fde.ShowDialog();
+			fde.Dispose();
 		}
 
 		private void OuvrirRapport2ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -389,7 +392,7 @@ namespace Quatevia.Api.Lets.Idem
 			}
 			catch (Exception exc)
 			{
-				throw new System.Exception(ParamXXX.str10530 + Environment.NewLine + exc.Message, exc.InnerException);
+				MessageBox.Show(ParamXXX.str10530 + Environment.NewLine + exc.Message, ParamXXX.str7976, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 
@@ -433,6 +436,7 @@ namespace Quatevia.Api.Lets.Idem
 				fde.FichierSource = oLignes;
 				lblActivite.Text = String.Empty;
 				fde.ShowDialog();
+				fde.Dispose();
 				Application.DoEvents();
 			}
 			catch (Exception exc)
@@ -442,6 +446,7 @@ namespace Quatevia.Api.Lets.Idem
 			finally
 			{
 				Cursor.Current = Cursors.Default;
+				lblActivite.Text = String.Empty;
 			}
 		}
 
@@ -490,7 +495,7 @@ namespace Quatevia.Api.Lets.Idem
 			}
 			catch (Exception exc)
 			{
-				throw new System.Exception(ParamXXX.str10530 + Environment.NewLine + exc.Message, exc.InnerException);
+				MessageBox.Show(ParamXXX.str10530 + Environment.NewLine + exc.Message, ParamXXX.str7976, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 
@@ -619,6 +624,7 @@ namespace Quatevia.Api.Lets.Idem
 
 			var oFont = new Font("Microsoft Sans Serif", 10);
 			var oFontGras = new Font(oFont, FontStyle.Bold);
+			oFont.Dispose();
 			for (int i = 0; i < sRechercher.Length; i++)
 			{
 				// Each Find moves the selection, so the font applies to that entry's match before
@@ -685,7 +691,7 @@ namespace Quatevia.Api.Lets.Idem
 			}
 			catch (Exception exc)
 			{
-				throw new System.Exception(ParamXXX.str10530 + Environment.NewLine + exc.Message, exc.InnerException);
+				MessageBox.Show(ParamXXX.str10530 + Environment.NewLine + exc.Message, ParamXXX.str7976, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 
@@ -908,7 +914,7 @@ namespace Quatevia.Api.Lets.Idem
 			this.OuvrirSupFichiersDansFenetresDistinctes.TabStop = false;
 			this.OuvrirSupFichiersDansFenetresDistinctes.Text = "  MED erroné ou non supporté détaillé";
 			this.OuvrirSupFichiersDansFenetresDistinctes.UseVisualStyleBackColor = true;
-			this.OuvrirSupFichiersDansFenetresDistinctes.Click += new System.EventHandler(this.OuvrirMedToolStripMenuItem_Click);
+			this.OuvrirSupFichiersDansFenetresDistinctes.Click += new System.EventHandler(this.openTDBDetailErreursFormToolStripMenuItem_Click);
 			// 
 			// DémarrerLeTransfertDansLInteropération
 			// 
@@ -942,7 +948,7 @@ namespace Quatevia.Api.Lets.Idem
 			this.OpenRapportBtn.TabStop = false;
 			this.OpenRapportBtn.Text = "  Ouvrir le rapp. au format MED";
 			this.OpenRapportBtn.UseVisualStyleBackColor = true;
-			this.OpenRapportBtn.Click += new System.EventHandler(this.btnOuvrirRepSortie_Click);
+			this.OpenRapportBtn.Click += new System.EventHandler(this.OuvrirRapport2ToolStripMenuItem_Click);
 			// 
 			// lblSeparateur
 			// 

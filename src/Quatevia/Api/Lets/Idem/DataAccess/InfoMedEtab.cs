@@ -371,7 +371,7 @@ namespace Quatevia.Api.Lets.Idem.DataAccess
                     // method has run.
                     if (!Idemerrors.Any(e => e.FinessGeo == infomed.FinessGeo && e.Code == infomed.CodeMed && e.Bloquante))
                     {
-                        streamWriter1.WriteLine("{0}|{1}|{2}|{3}|||{4}|{5}|{6}|{7}", infomed.FinessGeo, infomed.CodeMed, infomed.LibelleMed, infomed.Pmp, infomed.Dpa, infomed.QteAchetee, infomed.QteRetro, infomed.QteDeliv, infomed.QteDelivEhpad);
+                        streamWriter1.WriteLine("{0}|{1}|{2}|{3}|||{4}|{5}|{6}|{7}|{8}", infomed.FinessGeo, infomed.CodeMed, infomed.LibelleMed, infomed.Pmp, infomed.Dpa, infomed.QteAchetee, infomed.QteRetro, infomed.QteDeliv, infomed.QteDelivEhpad);
                         isZipcreated = true;
                     }
                     else
@@ -447,8 +447,11 @@ namespace Quatevia.Api.Lets.Idem.DataAccess
         public void ChargerInfoMed()
         {
 
-            // Counters restart on each load so the report matches the file just read.
+            // Counters, lines and ignored lines restart on each load so the report matches the
+            // file just read.
             NbLig = NbVide = NbIgnorees = 0;
+            _infomedsetab.Clear();
+            _listeEnregistrementsIgnores.Clear();
 
             using (var sr = new StreamReader(File2process,Encoding.Default))
             {

@@ -411,9 +411,10 @@ namespace Quatevia.Api.Lets.Idem.DataAccess
         {
             List<InfoMed> adl = new List<InfoMed>();
             
-            // The counters are reset on each load, so calling ControlInfoMedRepo again recounts
-            // instead of adding up.
+            // The counters and the ignored lines are reset on each load, so calling
+            // ControlInfoMedRepo again recounts instead of adding up.
             NbLig = NbVide = NbIgnoree = 0;
+            _listeEnregistrementsIgnores.Clear();
             using (StreamReader rd = new StreamReader(File2process, Encoding.Default))
             {
                 string line = string.Empty;
